@@ -82,7 +82,7 @@ public class Form
                 Fields.Add(new KeyValuePair<string, string>(Attribute(select.Value, "name"), Attribute(option.Value, "value")));
     }
 
-    public static string Attribute(string tag, string name)
+    static string Attribute(string tag, string name)
     {
         Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
         return m.Success ? HttpUtility.HtmlDecode(m.Groups[1].Value) : null;
@@ -101,9 +101,9 @@ public class Form
         string id = Regex.Match(html, "<label for=\"(" + list + "_\\d+)\">" + Regex.Escape(text) + "</label>").Groups[1].Value;
         string input = Regex.Match(html, "<input [^>]*id=\"" + id + "\"[^>]*>").Value;
         string name = Attribute(input, "name");
-        Fields.RemoveAll(f => f.Key == name);
         if (on)
-            Fields.Add(new KeyValuePair<string, string>(name, Attribute(input, "value") ?? "on"));
+            return Set(name, Attribute(input, "value") ?? "on");
+        Fields.RemoveAll(f => f.Key == name);
         return this;
     }
 
