@@ -318,13 +318,13 @@ public partial class investigation : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// Static, so the value is held once for the whole application domain and shared by every
-    /// instance of the page; ImageButton2_Click reads it right after chk_p() sets it.
+    /// An instance field, so each request has its own value; ImageButton2_Click reads it right
+    /// after chk_p() sets it.
     /// </summary>
-    static int x;
+    int x;
     /// <summary>
     /// Sets x to 1 when the patient exists in the patient table for this hospital, and to 0 when it
-    /// does not. If the query throws, x keeps whatever value it had before.
+    /// does not. If the query throws, x is set to -1, the error is shown and the form is hidden.
     /// </summary>
     private void chk_p()
     {
@@ -368,6 +368,9 @@ public partial class investigation : System.Web.UI.Page
 
             string ss1;
             ss1 = ex.Message.ToString();
+            x = -1;
+            lblmain_msg.Text = ss1 + " Please contact Nornetec.com for this undesired problem.";
+            tbl_checkbox.Visible = false; btnupdate.Visible = false; btnsubmit.Visible = false;
         }
         finally
         {
@@ -389,8 +392,7 @@ public partial class investigation : System.Web.UI.Page
         chk_urine.SelectedIndex = -1; chk_stool.SelectedIndex = -1; chk_xray.SelectedIndex = -1; lb_other_test.SelectedIndex = -1;
         txtother.Text = "";
         chk_p();
-        // Any value of x other than 0 or 1 leaves the page unchanged; only these two values are
-        // ever assigned.
+        // Any value of x other than 0 or 1 (a failed lookup) leaves the page as chk_p() left it.
         if (x == 1)
         {
             show();
@@ -641,6 +643,10 @@ public partial class investigation : System.Web.UI.Page
 
             string s1;
             s1 = ex.Message.ToString();
+            // A stored item that is no longer in its list, or a failed query, leaves the entry
+            // only partly loaded, so the error is shown and nothing can be updated or submitted.
+            lblmain_msg.Text = s1 + " Please contact Nornetec.com for this undesired problem.";
+            tbl_checkbox.Visible = false; btnupdate.Visible = false; btnsubmit.Visible = false;
         }
         finally
         {

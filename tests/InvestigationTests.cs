@@ -96,6 +96,14 @@ public class InvestigationTests
         StringAssert.Contains("id=\"tbl_checkbox\"", browser.Html);
         StringAssert.Contains("name=\"btnsubmit\"", browser.Html);
         StringAssert.DoesNotContain("name=\"btnupdate\"", browser.Html);
+
+        // An entry that names an item no longer in the list can't be loaded whole: the error
+        // shows and nothing can be updated, so the stored entry is not overwritten.
+        string retired = NewPatient(1);
+        Sql("insert into investigation (blood, pid, hid) values ('CBC, Retired Test', @pid, @hid)", retired, 1);
+        Search(browser, retired);
+        StringAssert.Contains("Please contact", browser.Html);
+        StringAssert.DoesNotContain("name=\"btnupdate\"", browser.Html);
     }
 
     [Test]
