@@ -20,7 +20,7 @@ public partial class investigation : System.Web.UI.Page
         try
         {
 
-            if ((Session["uname"] != null))
+            if (Session["uname"] != null)
             {
                 // On the first GET the update button and the checkbox table stay hidden until a
                 // patient ID has been searched, so nothing can be saved before show() decides
@@ -39,11 +39,8 @@ public partial class investigation : System.Web.UI.Page
                 Response.Redirect("AccountDeptUserid.aspx");
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            string ss;
-            ss = ex.Message.ToString();
-
         }
 
 
@@ -80,13 +77,9 @@ public partial class investigation : System.Web.UI.Page
     /// </summary>
     private void insert()
     {
-        string strcon = common.connect();
-
-        SqlConnection con = new SqlConnection(strcon);
+        SqlConnection con = new SqlConnection(common.connect());
         try
         {
-
-            SqlCommand cmd = null;
 
             string strblood = "";
             // Items are joined with ", " (comma and space); show() splits on the comma and then
@@ -213,7 +206,7 @@ public partial class investigation : System.Web.UI.Page
                           + "@blood,@ultra,@endo,@urine,@stool,@xray,@otest,@others,@pid,@hid,@user_id)";
 
 
-            cmd = new SqlCommand(sqlstr, con);
+            SqlCommand cmd = new SqlCommand(sqlstr, con);
             cmd.Parameters.AddWithValue("@blood", strblood);
             cmd.Parameters.AddWithValue("@ultra", strultra);
             cmd.Parameters.AddWithValue("@endo", strendo);
@@ -232,10 +225,10 @@ public partial class investigation : System.Web.UI.Page
 
             cmd.CommandType = CommandType.Text;
 
-            string result = cmd.ExecuteNonQuery().ToString();
+            int result = cmd.ExecuteNonQuery();
             // ExecuteNonQuery returns the number of rows affected; anything other than 0 counts as
             // success.
-            if (result != "0")
+            if (result != 0)
             {
 
 
@@ -254,7 +247,7 @@ public partial class investigation : System.Web.UI.Page
         catch (Exception ex)
         {
 
-            lblmain_msg.Text = ex.Message.ToString() + " Please contact Nornetec.com for this undesired problem.";
+            lblmain_msg.Text = ex.Message + " Please contact Nornetec.com for this undesired problem.";
         }
 
         finally
@@ -274,16 +267,13 @@ public partial class investigation : System.Web.UI.Page
         {
             lblmain_msg.Text = ""; lblmsg.Text = "";
             
-            string strcon = common.connect();
-
-            SqlConnection con = new SqlConnection(strcon);
+            SqlConnection con = new SqlConnection(common.connect());
             try
             {
 
-                SqlCommand cmd = null;
                 string sqlstr = "select * from investigation where pid=@pid and hid=@hid";
 
-                cmd = new SqlCommand(sqlstr, con);
+                SqlCommand cmd = new SqlCommand(sqlstr, con);
                 cmd.Parameters.AddWithValue("@pid", lblpid.Text);
                 cmd.Parameters.AddWithValue("@hid", Convert.ToInt32(Session["hhid"].ToString()));
                 cmd.CommandType = CommandType.Text;
@@ -307,7 +297,7 @@ public partial class investigation : System.Web.UI.Page
             }
             catch (Exception ex)
             {
-                lblmain_msg.Text = ex.Message.ToString() + " Please contact Nornetec.com for this undesired problem.";
+                lblmain_msg.Text = ex.Message + " Please contact Nornetec.com for this undesired problem.";
             }
 
             finally
@@ -328,16 +318,12 @@ public partial class investigation : System.Web.UI.Page
     /// </summary>
     private void chk_p()
     {
-        string strcon = common.connect();
-
-        SqlConnection con = new SqlConnection(strcon);
+        SqlConnection con = new SqlConnection(common.connect());
         try
         {
 
             con.Open();
-            string sqlstr;
-
-            sqlstr = "select pid from patient where pid=@pid and hid=@hid";
+            string sqlstr = "select pid from patient where pid=@pid and hid=@hid";
 
             SqlCommand cmd = new SqlCommand(sqlstr, con);
             cmd.Parameters.AddWithValue("@pid", txtpid.Text);
@@ -365,11 +351,8 @@ public partial class investigation : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
-            string ss1;
-            ss1 = ex.Message.ToString();
             x = -1;
-            lblmain_msg.Text = ss1 + " Please contact Nornetec.com for this undesired problem.";
+            lblmain_msg.Text = ex.Message + " Please contact Nornetec.com for this undesired problem.";
             tbl_checkbox.Visible = false; btnupdate.Visible = false; btnsubmit.Visible = false;
         }
         finally
@@ -414,16 +397,12 @@ public partial class investigation : System.Web.UI.Page
     /// </summary>
     private void show()
     {
-        string strcon = common.connect();
-
-
-        SqlConnection con = new SqlConnection(strcon);
+        SqlConnection con = new SqlConnection(common.connect());
         try
         {
 
             con.Open();
-            string sqlstr;
-                sqlstr = "select * from investigation where pid=@pid and hid=@hid";
+            string sqlstr = "select * from investigation where pid=@pid and hid=@hid";
            
             SqlCommand cmd = new SqlCommand(sqlstr, con);
             cmd.Parameters.AddWithValue("@pid", lblpid.Text);
@@ -464,16 +443,14 @@ public partial class investigation : System.Web.UI.Page
                             s1 = s1.Substring(s1.IndexOf(',') + 2);
                             // FindByText matches the whole item text exactly, so a stored name
                             // that is no longer in the list returns null.
-                            ListItem lsti = chk_blood.Items.FindByText(s2);
-                            lsti.Selected = true;
+                            chk_blood.Items.FindByText(s2).Selected = true;
                             // The loop continues while text remains; the final item, which has no
                             // comma, is handled by the else branch.
                             j = s1.Length;
                         }
                         else
                         {
-                            ListItem lsti = chk_blood.Items.FindByText(s1);
-                            lsti.Selected = true;
+                            chk_blood.Items.FindByText(s1).Selected = true;
                             break;
                         }
                     }
@@ -491,14 +468,12 @@ public partial class investigation : System.Web.UI.Page
                         {
                             s2 = s3.Substring(0, s3.IndexOf(','));
                             s3 = s3.Substring(s3.IndexOf(',') + 2);
-                            ListItem lsti1 = chk_ultra.Items.FindByText(s2);
-                            lsti1.Selected = true;
+                            chk_ultra.Items.FindByText(s2).Selected = true;
                             k = s3.Length;
                         }
                         else
                         {
-                            ListItem lsti1 = chk_ultra.Items.FindByText(s3);
-                            lsti1.Selected = true;
+                            chk_ultra.Items.FindByText(s3).Selected = true;
                             break;
                         }
                     }
@@ -516,14 +491,12 @@ public partial class investigation : System.Web.UI.Page
                         {
                             s2 = s5.Substring(0, s5.IndexOf(','));
                             s5 = s5.Substring(s5.IndexOf(',') + 2);
-                            ListItem lsti2 = chk_endo.Items.FindByText(s2);
-                            lsti2.Selected = true;
+                            chk_endo.Items.FindByText(s2).Selected = true;
                             l = s5.Length;
                         }
                         else
                         {
-                            ListItem lsti2 = chk_endo.Items.FindByText(s5);
-                            lsti2.Selected = true;
+                            chk_endo.Items.FindByText(s5).Selected = true;
                             break;
                         }
                     }
@@ -540,14 +513,12 @@ public partial class investigation : System.Web.UI.Page
                         {
                             s2 = s7.Substring(0, s7.IndexOf(','));
                             s7 = s7.Substring(s7.IndexOf(',') + 2);
-                            ListItem lsti3 = chk_urine.Items.FindByText(s2);
-                            lsti3.Selected = true;
+                            chk_urine.Items.FindByText(s2).Selected = true;
                             m = s7.Length;
                         }
                         else
                         {
-                            ListItem lsti3 = chk_urine.Items.FindByText(s7);
-                            lsti3.Selected = true;
+                            chk_urine.Items.FindByText(s7).Selected = true;
                             break;
                         }
                     }
@@ -565,14 +536,12 @@ public partial class investigation : System.Web.UI.Page
                         {
                             s2 = s4.Substring(0, s4.IndexOf(','));
                             s4 = s4.Substring(s4.IndexOf(',') + 2);
-                            ListItem lsti4 = chk_stool.Items.FindByText(s2);
-                            lsti4.Selected = true;
+                            chk_stool.Items.FindByText(s2).Selected = true;
                             n = s4.Length;
                         }
                         else
                         {
-                            ListItem lsti4 = chk_stool.Items.FindByText(s4);
-                            lsti4.Selected = true;
+                            chk_stool.Items.FindByText(s4).Selected = true;
                             break;
                         }
                     }
@@ -590,14 +559,12 @@ public partial class investigation : System.Web.UI.Page
                         {
                             s2 = s8.Substring(0, s8.IndexOf(','));
                             s8 = s8.Substring(s8.IndexOf(',') + 2);
-                            ListItem lsti5 = chk_xray.Items.FindByText(s2);
-                            lsti5.Selected = true;
+                            chk_xray.Items.FindByText(s2).Selected = true;
                             o = s8.Length;
                         }
                         else
                         {
-                            ListItem lsti5 = chk_xray.Items.FindByText(s8);
-                            lsti5.Selected = true;
+                            chk_xray.Items.FindByText(s8).Selected = true;
                             break;
                         }
                     }
@@ -615,14 +582,12 @@ public partial class investigation : System.Web.UI.Page
                         {
                             s2 = s6.Substring(0, s6.IndexOf(','));
                             s6 = s6.Substring(s6.IndexOf(',') + 2);
-                            ListItem lsti6 = lb_other_test.Items.FindByText(s2);
-                            lsti6.Selected = true;
+                            lb_other_test.Items.FindByText(s2).Selected = true;
                             p = s6.Length;
                         }
                         else
                         {
-                            ListItem lsti6 = lb_other_test.Items.FindByText(s6);
-                            lsti6.Selected = true;
+                            lb_other_test.Items.FindByText(s6).Selected = true;
                             break;
                         }
                     }
@@ -640,12 +605,9 @@ public partial class investigation : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
-            string s1;
-            s1 = ex.Message.ToString();
             // A stored item that is no longer in its list, or a failed query, leaves the entry
             // only partly loaded, so the error is shown and nothing can be updated or submitted.
-            lblmain_msg.Text = s1 + " Please contact Nornetec.com for this undesired problem.";
+            lblmain_msg.Text = ex.Message + " Please contact Nornetec.com for this undesired problem.";
             tbl_checkbox.Visible = false; btnupdate.Visible = false; btnsubmit.Visible = false;
         }
         finally
@@ -664,15 +626,9 @@ public partial class investigation : System.Web.UI.Page
         if (j_error == 0)
         {
             lblmsg.Text = "";
-            string strcon = common.connect();
-
-
-            SqlConnection con = new SqlConnection(strcon);
+            SqlConnection con = new SqlConnection(common.connect());
             try
             {
-
-                SqlCommand cmd = null;
-                
 
                 string strblood = "";
                 for (int i = 0; i <= chk_blood.Items.Count - 1; i++)
@@ -796,7 +752,7 @@ public partial class investigation : System.Web.UI.Page
                 string sqlstr = "update investigation set blood=@blood,ultrasonography=@ultra,endoscopy=@endo,urine=" +
                                  "@urine,stool=@stool,x_ray=@xray,other_lab_test=@otest,others=" +
                                  "@others,user_id=@user_id where pid=@pid and hid=@hid";
-                cmd = new SqlCommand(sqlstr, con);
+                SqlCommand cmd = new SqlCommand(sqlstr, con);
                 cmd.Parameters.AddWithValue("@blood", strblood);
                 cmd.Parameters.AddWithValue("@ultra", strultra);
                 cmd.Parameters.AddWithValue("@endo", strendo);
@@ -811,10 +767,10 @@ public partial class investigation : System.Web.UI.Page
 
                 cmd.CommandType = CommandType.Text;
 
-                string result = cmd.ExecuteNonQuery().ToString();
+                int result = cmd.ExecuteNonQuery();
                 // Success here requires exactly one affected row, unlike insert, which accepts any
                 // nonzero count.
-                if (result == "1")
+                if (result == 1)
                 {
                     lblmsg.Text = "Data Updated Successfully";
                     // After a successful update the page goes back to submit mode, and the boxes
@@ -829,7 +785,7 @@ public partial class investigation : System.Web.UI.Page
             catch (Exception ex)
             {
 
-                lblmsg.Text = ex.Message.ToString() + " Please contact Nornetec.com for this undesired problem.";
+                lblmsg.Text = ex.Message + " Please contact Nornetec.com for this undesired problem.";
             }
 
             finally

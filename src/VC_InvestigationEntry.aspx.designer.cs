@@ -248,7 +248,7 @@ public partial class investigation : global::System.Web.UI.Page, global::System.
         // Returns the HttpApplication object that is handling the current request, taken from the
         // page's HttpContext.
         get {
-            return ((global::System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            return this.Context.ApplicationInstance;
         }
     }
 }
