@@ -68,7 +68,7 @@ public partial class investigation : System.Web.UI.Page
     /// every request; setting one to 1 only stops the same handler from running a second time
     /// within that request.
     /// </summary>
-    private int i_error = 0, j_error = 0, k_error = 0;
+    private int submit_done = 0, update_done = 0;
 
     /// <summary>
     /// Builds one comma-joined text per investigation group from the selected items and inserts a
@@ -263,7 +263,7 @@ public partial class investigation : System.Web.UI.Page
     /// </summary>
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        if (i_error == 0)
+        if (submit_done == 0)
         {
             lblmain_msg.Text = ""; lblmsg.Text = "";
             
@@ -303,7 +303,7 @@ public partial class investigation : System.Web.UI.Page
             finally
             {
                 con.Close();
-                i_error = 1;
+                submit_done = 1;
             }
         }
     }
@@ -311,10 +311,11 @@ public partial class investigation : System.Web.UI.Page
     /// An instance field, so each request has its own value; ImageButton2_Click reads it right
     /// after chk_p() sets it.
     /// </summary>
-    int x;
+    int patient_found;
     /// <summary>
-    /// Sets x to 1 when the patient exists in the patient table for this hospital, and to 0 when it
-    /// does not. If the query throws, x is set to -1, the error is shown and the form is hidden.
+    /// Sets patient_found to 1 when the patient exists in the patient table for this hospital, and
+    /// to 0 when it does not. If the query throws, patient_found is set to -1, the error is shown
+    /// and the form is hidden.
     /// </summary>
     private void chk_p()
     {
@@ -341,17 +342,17 @@ public partial class investigation : System.Web.UI.Page
 
             if (ds.Tables[0].Rows.Count > 0)
             {
-                x = 1;
+                patient_found = 1;
             }
             else
             {
-                x = 0;
+                patient_found = 0;
             }
 
         }
         catch (Exception ex)
         {
-            x = -1;
+            patient_found = -1;
             lblmain_msg.Text = ex.Message + " Please contact Nornetec.com for this undesired problem.";
             tbl_checkbox.Visible = false; btnupdate.Visible = false; btnsubmit.Visible = false;
         }
@@ -375,12 +376,13 @@ public partial class investigation : System.Web.UI.Page
         chk_urine.SelectedIndex = -1; chk_stool.SelectedIndex = -1; chk_xray.SelectedIndex = -1; lb_other_test.SelectedIndex = -1;
         txtother.Text = "";
         chk_p();
-        // Any value of x other than 0 or 1 (a failed lookup) leaves the page as chk_p() left it.
-        if (x == 1)
+        // Any value of patient_found other than 0 or 1 (a failed lookup) leaves the page as chk_p()
+        // left it.
+        if (patient_found == 1)
         {
             show();
         }
-        else if (x == 0)
+        else if (patient_found == 0)
         {
             lblmain_msg.Text = "Patient ID Does not Exists";
             tbl_checkbox.Visible = false;
@@ -429,165 +431,165 @@ public partial class investigation : System.Web.UI.Page
                 // text before the first comma, then skips the comma and the following space. For
                 // example, "CBC, ESR" first gives "CBC" and then leaves "ESR", which matches in
                 // the else branch. Item texts must therefore not contain commas.
-                string s1 = ds.Tables[0].Rows[0]["blood"].ToString();
-                string s2 = "";
-                if (s1 != "")
+                string strblood = ds.Tables[0].Rows[0]["blood"].ToString();
+                string stritem = "";
+                if (strblood != "")
                 {
                     int j = 1;
 
                     while (j > 0)
                     {
-                        if (s1.Contains(","))
+                        if (strblood.Contains(","))
                         {
-                            s2 = s1.Substring(0, s1.IndexOf(','));
-                            s1 = s1.Substring(s1.IndexOf(',') + 2);
+                            stritem = strblood.Substring(0, strblood.IndexOf(','));
+                            strblood = strblood.Substring(strblood.IndexOf(',') + 2);
                             // FindByText matches the whole item text exactly, so a stored name
                             // that is no longer in the list returns null.
-                            chk_blood.Items.FindByText(s2).Selected = true;
+                            chk_blood.Items.FindByText(stritem).Selected = true;
                             // The loop continues while text remains; the final item, which has no
                             // comma, is handled by the else branch.
-                            j = s1.Length;
+                            j = strblood.Length;
                         }
                         else
                         {
-                            chk_blood.Items.FindByText(s1).Selected = true;
+                            chk_blood.Items.FindByText(strblood).Selected = true;
                             break;
                         }
                     }
                 }
 
-                string s3 = ds.Tables[0].Rows[0]["ultrasonography"].ToString();
-                s2 = "";
-                if (s3 != "")
+                string strultra = ds.Tables[0].Rows[0]["ultrasonography"].ToString();
+                stritem = "";
+                if (strultra != "")
                 {
                     int k = 1;
 
                     while (k > 0)
                     {
-                        if (s3.Contains(","))
+                        if (strultra.Contains(","))
                         {
-                            s2 = s3.Substring(0, s3.IndexOf(','));
-                            s3 = s3.Substring(s3.IndexOf(',') + 2);
-                            chk_ultra.Items.FindByText(s2).Selected = true;
-                            k = s3.Length;
+                            stritem = strultra.Substring(0, strultra.IndexOf(','));
+                            strultra = strultra.Substring(strultra.IndexOf(',') + 2);
+                            chk_ultra.Items.FindByText(stritem).Selected = true;
+                            k = strultra.Length;
                         }
                         else
                         {
-                            chk_ultra.Items.FindByText(s3).Selected = true;
+                            chk_ultra.Items.FindByText(strultra).Selected = true;
                             break;
                         }
                     }
                 }
 
-                string s5 = ds.Tables[0].Rows[0]["endoscopy"].ToString();
-                s2 = "";
-                if (s5 != "")
+                string strendo = ds.Tables[0].Rows[0]["endoscopy"].ToString();
+                stritem = "";
+                if (strendo != "")
                 {
                     int l = 1;
 
                     while (l > 0)
                     {
-                        if (s5.Contains(","))
+                        if (strendo.Contains(","))
                         {
-                            s2 = s5.Substring(0, s5.IndexOf(','));
-                            s5 = s5.Substring(s5.IndexOf(',') + 2);
-                            chk_endo.Items.FindByText(s2).Selected = true;
-                            l = s5.Length;
+                            stritem = strendo.Substring(0, strendo.IndexOf(','));
+                            strendo = strendo.Substring(strendo.IndexOf(',') + 2);
+                            chk_endo.Items.FindByText(stritem).Selected = true;
+                            l = strendo.Length;
                         }
                         else
                         {
-                            chk_endo.Items.FindByText(s5).Selected = true;
+                            chk_endo.Items.FindByText(strendo).Selected = true;
                             break;
                         }
                     }
                 }
-                string s7 = ds.Tables[0].Rows[0]["urine"].ToString();
-                s2 = "";
-                if (s7 != "")
+                string strurine = ds.Tables[0].Rows[0]["urine"].ToString();
+                stritem = "";
+                if (strurine != "")
                 {
                     int m = 1;
 
                     while (m > 0)
                     {
-                        if (s7.Contains(","))
+                        if (strurine.Contains(","))
                         {
-                            s2 = s7.Substring(0, s7.IndexOf(','));
-                            s7 = s7.Substring(s7.IndexOf(',') + 2);
-                            chk_urine.Items.FindByText(s2).Selected = true;
-                            m = s7.Length;
+                            stritem = strurine.Substring(0, strurine.IndexOf(','));
+                            strurine = strurine.Substring(strurine.IndexOf(',') + 2);
+                            chk_urine.Items.FindByText(stritem).Selected = true;
+                            m = strurine.Length;
                         }
                         else
                         {
-                            chk_urine.Items.FindByText(s7).Selected = true;
+                            chk_urine.Items.FindByText(strurine).Selected = true;
                             break;
                         }
                     }
                 }
 
-                string s4 = ds.Tables[0].Rows[0]["stool"].ToString();
-                s2 = "";
-                if (s4 != "")
+                string strstool = ds.Tables[0].Rows[0]["stool"].ToString();
+                stritem = "";
+                if (strstool != "")
                 {
                     int n = 1;
 
                     while (n > 0)
                     {
-                        if (s4.Contains(","))
+                        if (strstool.Contains(","))
                         {
-                            s2 = s4.Substring(0, s4.IndexOf(','));
-                            s4 = s4.Substring(s4.IndexOf(',') + 2);
-                            chk_stool.Items.FindByText(s2).Selected = true;
-                            n = s4.Length;
+                            stritem = strstool.Substring(0, strstool.IndexOf(','));
+                            strstool = strstool.Substring(strstool.IndexOf(',') + 2);
+                            chk_stool.Items.FindByText(stritem).Selected = true;
+                            n = strstool.Length;
                         }
                         else
                         {
-                            chk_stool.Items.FindByText(s4).Selected = true;
+                            chk_stool.Items.FindByText(strstool).Selected = true;
                             break;
                         }
                     }
                 }
-                string s8 = ds.Tables[0].Rows[0]["x_ray"].ToString();
-                s2 = "";
+                string strxray = ds.Tables[0].Rows[0]["x_ray"].ToString();
+                stritem = "";
 
-                if (s8 != "")
+                if (strxray != "")
                 {
                     int o = 1;
 
                     while (o > 0)
                     {
-                        if (s8.Contains(","))
+                        if (strxray.Contains(","))
                         {
-                            s2 = s8.Substring(0, s8.IndexOf(','));
-                            s8 = s8.Substring(s8.IndexOf(',') + 2);
-                            chk_xray.Items.FindByText(s2).Selected = true;
-                            o = s8.Length;
+                            stritem = strxray.Substring(0, strxray.IndexOf(','));
+                            strxray = strxray.Substring(strxray.IndexOf(',') + 2);
+                            chk_xray.Items.FindByText(stritem).Selected = true;
+                            o = strxray.Length;
                         }
                         else
                         {
-                            chk_xray.Items.FindByText(s8).Selected = true;
+                            chk_xray.Items.FindByText(strxray).Selected = true;
                             break;
                         }
                     }
                 }
 
-                string s6 = ds.Tables[0].Rows[0]["other_lab_test"].ToString();
-                s2 = "";
-                if (s6 != "")
+                string strotest = ds.Tables[0].Rows[0]["other_lab_test"].ToString();
+                stritem = "";
+                if (strotest != "")
                 {
                     int p = 1;
 
                     while (p > 0)
                     {
-                        if (s6.Contains(","))
+                        if (strotest.Contains(","))
                         {
-                            s2 = s6.Substring(0, s6.IndexOf(','));
-                            s6 = s6.Substring(s6.IndexOf(',') + 2);
-                            lb_other_test.Items.FindByText(s2).Selected = true;
-                            p = s6.Length;
+                            stritem = strotest.Substring(0, strotest.IndexOf(','));
+                            strotest = strotest.Substring(strotest.IndexOf(',') + 2);
+                            lb_other_test.Items.FindByText(stritem).Selected = true;
+                            p = strotest.Length;
                         }
                         else
                         {
-                            lb_other_test.Items.FindByText(s6).Selected = true;
+                            lb_other_test.Items.FindByText(strotest).Selected = true;
                             break;
                         }
                     }
@@ -623,7 +625,7 @@ public partial class investigation : System.Web.UI.Page
     /// </summary>
     protected void btnupdate_Click(object sender, ImageClickEventArgs e)
     {
-        if (j_error == 0)
+        if (update_done == 0)
         {
             lblmsg.Text = "";
             SqlConnection con = new SqlConnection(common.connect());
@@ -791,7 +793,7 @@ public partial class investigation : System.Web.UI.Page
             finally
             {
                 con.Close();
-                j_error = 1;
+                update_done = 1;
             }
         }
 
