@@ -2,7 +2,7 @@ using System;
 using Mono.Data.Sqlite;
 using NUnit.Framework;
 
-// Each job of the investigation page once, through the served page as a browser uses it. The
+// Each use of the investigation page once, through the served page as a browser uses it. The
 // tests add their own patients to the stand-in's SQLite file (TEST_DB), in hospital 1.
 [TestFixture]
 public class InvestigationTests
